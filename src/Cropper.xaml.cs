@@ -44,14 +44,14 @@ namespace ImageScaler
             if (img.Width > ParentWidth || img.Height > ParentHeight)
             {
                 // The smaller ratio is used so both sides fit: 2300 x 850 in 575 x 425 gives 0.25
-                // and a 575 x 212.5 canvas.
+                // and a 595 x 232.5 canvas, with the same 10-pixel border as at scale 1.
                 if (ParentHeight / img.Height < ParentWidth / img.Width)
                     ScalePercent = (ParentHeight / img.Height);
                 else
                     ScalePercent = (ParentWidth / img.Width);
 
-                this.ImageCanvas.SetValue(Grid.WidthProperty, ScalePercent * img.Width);
-                this.ImageCanvas.SetValue(Grid.HeightProperty, ScalePercent * img.Height);
+                this.ImageCanvas.SetValue(Grid.WidthProperty, ScalePercent * img.Width + 20d);
+                this.ImageCanvas.SetValue(Grid.HeightProperty, ScalePercent * img.Height + 20d);
             }
             else
             {
@@ -113,8 +113,8 @@ namespace ImageScaler
 
             // Frame size less the border, then divided by the scale. At scale 1 a frame at left 30
             // and width 220 gives X 30 and width 200, since the image also starts 10 in.
-            rect.Width = (double)ImageCropper.GetValue(Grid.WidthProperty) - 20 * ScalePercent;
-            rect.Height = (double)ImageCropper.GetValue(Grid.HeightProperty) - 20 * ScalePercent;
+            rect.Width = (double)ImageCropper.GetValue(Grid.WidthProperty) - 20;
+            rect.Height = (double)ImageCropper.GetValue(Grid.HeightProperty) - 20;
 
             rect.X = (double)ImageCropper.GetValue(Canvas.LeftProperty);
             rect.Y = (double)ImageCropper.GetValue(Canvas.TopProperty);
