@@ -67,11 +67,11 @@ namespace ImageScaler
                 double YDragPosition = e.GetPosition(CanvasParent).Y;
 
                 double ParentHeight = (double)CanvasParent.GetValue(Grid.HeightProperty);
-                double CurrentMargin_Top = (double)this.GetValue(Canvas.TopProperty);
+                double CurrentTop = (double)this.GetValue(Canvas.TopProperty);
 
-                if (YDragPosition <= ParentHeight && YDragPosition - CurrentMargin_Top >= minimumImageSize)
+                if (YDragPosition <= ParentHeight && YDragPosition - CurrentTop >= minimumImageSize)
                 {
-                    this.Height = YDragPosition - CurrentMargin_Top;
+                    this.Height = YDragPosition - CurrentTop;
                 }
             }
         }
@@ -89,11 +89,11 @@ namespace ImageScaler
                 // Height must have been set explicitly. If it is unset it is NaN, the guard is
                 // false and the handle never moves.
                 double CurrentHeight = (double)this.GetValue(Grid.HeightProperty);
-                double CurrentMargin_Top = (double)this.GetValue(Canvas.TopProperty);
+                double CurrentTop = (double)this.GetValue(Canvas.TopProperty);
 
-                if (YDragPosition >= 0 && CurrentMargin_Top - YDragPosition + CurrentHeight >= minimumImageSize)
+                if (YDragPosition >= 0 && CurrentTop - YDragPosition + CurrentHeight >= minimumImageSize)
                 {
-                    this.Height = CurrentMargin_Top - YDragPosition + CurrentHeight;
+                    this.Height = CurrentTop - YDragPosition + CurrentHeight;
                     this.SetValue(Canvas.TopProperty, YDragPosition);
                 }
             }
@@ -160,11 +160,11 @@ namespace ImageScaler
                 double YDragPosition = e.GetPosition(CanvasParent).Y;
 
                 double ParentHeight = (double)CanvasParent.GetValue(Grid.HeightProperty);
-                double CurrentMargin_Top = (double)this.GetValue(Canvas.TopProperty);
+                double CurrentTop = (double)this.GetValue(Canvas.TopProperty);
 
-                if (YDragPosition <= ParentHeight && YDragPosition - CurrentMargin_Top >= minimumImageSize)
+                if (YDragPosition <= ParentHeight && YDragPosition - CurrentTop >= minimumImageSize)
                 {
-                    this.Height = YDragPosition - CurrentMargin_Top;
+                    this.Height = YDragPosition - CurrentTop;
                 }
 
                 double xDragPosition = e.GetPosition(CanvasParent).X;
@@ -198,11 +198,11 @@ namespace ImageScaler
                 double YDragPosition = e.GetPosition(CanvasParent).Y;
 
                 double ParentHeight = (double)CanvasParent.GetValue(Grid.HeightProperty);
-                double CurrentMargin_Top = (double)this.GetValue(Canvas.TopProperty);
+                double CurrentTop = (double)this.GetValue(Canvas.TopProperty);
 
-                if (YDragPosition <= ParentHeight && YDragPosition - CurrentMargin_Top >= minimumImageSize)
+                if (YDragPosition <= ParentHeight && YDragPosition - CurrentTop >= minimumImageSize)
                 {
-                    this.Height = YDragPosition - CurrentMargin_Top;
+                    this.Height = YDragPosition - CurrentTop;
                 }
             }
         }
@@ -226,11 +226,11 @@ namespace ImageScaler
                 double YDragPosition = e.GetPosition(CanvasParent).Y;
 
                 double CurrentHeight = (double)this.GetValue(Grid.HeightProperty);
-                double CurrentMargin_Top = (double)this.GetValue(Canvas.TopProperty);
+                double CurrentTop = (double)this.GetValue(Canvas.TopProperty);
 
-                if (YDragPosition >= 0 && CurrentMargin_Top - YDragPosition + CurrentHeight >= minimumImageSize)
+                if (YDragPosition >= 0 && CurrentTop - YDragPosition + CurrentHeight >= minimumImageSize)
                 {
-                    this.Height = CurrentMargin_Top - YDragPosition + CurrentHeight;
+                    this.Height = CurrentTop - YDragPosition + CurrentHeight;
                     this.SetValue(Canvas.TopProperty, YDragPosition);
                 }
             }
@@ -243,11 +243,11 @@ namespace ImageScaler
                 double YDragPosition = e.GetPosition(CanvasParent).Y;
 
                 double CurrentHeight = (double)this.GetValue(Grid.HeightProperty);
-                double CurrentMargin_Top = (double)this.GetValue(Canvas.TopProperty);
+                double CurrentTop = (double)this.GetValue(Canvas.TopProperty);
 
-                if (YDragPosition >= 0 && CurrentMargin_Top - YDragPosition + CurrentHeight >= minimumImageSize)
+                if (YDragPosition >= 0 && CurrentTop - YDragPosition + CurrentHeight >= minimumImageSize)
                 {
-                    this.Height = CurrentMargin_Top - YDragPosition + CurrentHeight;
+                    this.Height = CurrentTop - YDragPosition + CurrentHeight;
                     this.SetValue(Canvas.TopProperty, YDragPosition);
                 }
 
